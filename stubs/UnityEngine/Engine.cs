@@ -110,7 +110,7 @@ namespace UnityEngine
 	public class Collision2D { public GameObject gameObject; }
 	public struct RaycastHit2D { public Collider2D collider; }
 	public struct Quaternion { public static readonly Quaternion identity; }
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum SendMessageOptions { DontRequireReceiver }
 
 	public class AudioSource : Component
 	{
@@ -171,7 +171,6 @@ namespace UnityEngine
 	{
 		public static readonly Vector2 zero = new Vector2(0, 0);
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public override string ToString() { return $"({x:0.##}, {y:0.##})"; }
 	}
 
