@@ -68,8 +68,8 @@ public static class Program
 
 	static void Frame()
 	{
-		foreach (var go in GameObject.scene.ToArray()) go.SendMessage("Update", SendMessageOptions.DontRequireReceiver);
-		foreach (var go in GameObject.scene.ToArray()) go.SendMessage("FixedUpdate", SendMessageOptions.DontRequireReceiver);
+		Send(GameObject.scene.ToArray(), "Update");
+		Send(GameObject.scene.ToArray(), "FixedUpdate");
 		Settle();
 	}
 
@@ -82,8 +82,13 @@ public static class Program
 			return;
 		}
 		var fresh = GameObject.scene.Where(started.Add).ToArray();
-		foreach (var go in fresh) go.SendMessage("Awake", SendMessageOptions.DontRequireReceiver);
-		foreach (var go in fresh) go.SendMessage("Start", SendMessageOptions.DontRequireReceiver);
+		Send(fresh, "Awake");
+		Send(fresh, "Start");
+	}
+
+	static void Send(GameObject[] objects, string message)
+	{
+		foreach (var go in objects) go.SendMessage(message, SendMessageOptions.DontRequireReceiver);
 	}
 
 	/// <summary>Builds scene 0 (start), 1 (game) or "GameOver" in place of the old one.</summary>
