@@ -20,9 +20,9 @@ public class MouseManager : MonoBehaviour {
 			RaycastHit2D hit = Physics2D.Raycast(rayPos, rayDir);
 
 			if (hit.collider != null) {
-				// Colliders without a Rigidbody2D are ignored, so only those objects can be
+				// Colliders without a Rigidbody2D or a Balloon are ignored, so only balloons can be
 				// popped.
-				if (hit.collider.GetComponent<Rigidbody2D>() != null) {
+				if (hit.collider.GetComponent<Rigidbody2D>() != null && hit.collider.GetComponent<Balloon>() != null) {
                     // Taps while the timer is off pop nothing and add no score.
                     if (FindObjectOfType<Timer>().timerOn) {
 						source.PlayOneShot(pop,1);

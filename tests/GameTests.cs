@@ -66,6 +66,10 @@ public class GameTests
 		Assert.Equal(1, balloon.block.GetComponent<Rigidbody2D>().gravityScale);
 		Assert.True(balloon.block.GetComponent<BoxCollider2D>().enabled);
 		Assert.Equal("1", TextOf("Score"));
+		var printed = new System.IO.StringWriter();
+		System.Console.SetOut(printed);
+		TapOn(balloon.block);
+		Assert.Equal("", printed.ToString());
 	}
 
 	[Fact]
