@@ -29,12 +29,12 @@ public class BlockLauncher : MonoBehaviour {
             // dropped.
             Vector3 inicio = new Vector3(transform.position.x, Random.Range(-2.0f, 3f), 0f);
             // Random.Range with ints excludes the upper bound, so every prefab index is valid.
-            GameObject block = (GameObject)Instantiate(blockPrefabs[Random.Range(0, blockPrefabs.Length)], inicio, Quaternion.identity);
+            GameObject block = Instantiate(blockPrefabs[Random.Range(0, blockPrefabs.Length)], inicio, Quaternion.identity);
 
             block.GetComponent<Rigidbody2D>().velocity = vel;
 
 
-            GameObject globito = (GameObject)Instantiate(globo, inicio, Quaternion.identity);
+            GameObject globito = Instantiate(globo, inicio, Quaternion.identity);
 
 
             
